@@ -131,10 +131,9 @@ public class LoadLevelXML : MonoBehaviour
                 brickInfo.resistance = resistance;
                 brickInfoList.Add(brickInfo);
 
-                // The loaded resistance is kept in the list but is not applied to the new
-                // instance.
                 GameObject brickInstance = Instantiate(prefab, brickInfo.position, Quaternion.identity);
                 brickInstance.name = prefab.name;
+                brickInstance.GetComponent<BlockScript>().SetResistance(resistance);
             }
             else
             {
