@@ -86,6 +86,10 @@ cube.transform.position = new Vector3(3, -100, 2);
 Hold(1);
 Console.WriteLine($"Fallen: cube back at {cube.transform.position}");
 
+Open("FileScene");
+Console.WriteLine("Copias/newFilel.txt: " + File.ReadAllText(Path.Combine(Application.dataPath, "Copias/newFilel.txt")).Trim());
+Console.WriteLine("ArchivosMovidos/newMoveFile.txt: " + File.ReadAllText(Path.Combine(Application.dataPath, "ArchivosMovidos/newMoveFile.txt")).Trim());
+
 Open("GameOver");
 Object.FindObjectsOfType<SceneScript>()[0].ExitGame();
 Console.WriteLine("Exit button: quit " + Host.Quit);

@@ -32,9 +32,9 @@ public class GestionArchivosGarsaroSelrifen : MonoBehaviour
 
     void CopiarArchvios()
     {
-        string sourceFilePath = Application.dataPath + "\\newFile.txt";
-        string copyDirectoryPath = Application.dataPath + "\\Copias";
-        string destinationFilePath = copyDirectoryPath + "\\newFilel.txt";
+        string sourceFilePath = Application.dataPath + "/newFile.txt";
+        string copyDirectoryPath = Application.dataPath + "/Copias";
+        string destinationFilePath = copyDirectoryPath + "/newFilel.txt";
 
         if (!Directory.Exists(copyDirectoryPath))
         {
@@ -87,9 +87,9 @@ public class GestionArchivosGarsaroSelrifen : MonoBehaviour
     /// </summary>
     void MoverArchivo()
     {
-        string sourceFilePath = Application.dataPath + "\\newFile.txt";
-        string destinationDirectory = Application.dataPath + "\\ArchivosMovidos";
-        string destinationFilePath = destinationDirectory + "\\newMoveFile.txt";
+        string sourceFilePath = Application.dataPath + "/newFile.txt";
+        string destinationDirectory = Application.dataPath + "/ArchivosMovidos";
+        string destinationFilePath = destinationDirectory + "/newMoveFile.txt";
 
         if (!Directory.Exists(destinationDirectory))
         {
@@ -101,7 +101,7 @@ public class GestionArchivosGarsaroSelrifen : MonoBehaviour
         {
             // File.Move throws when the destination already exists, so any earlier result is
             // removed before moving.
-            EliminarArchivo("\\ArchivosMovidos\\newMoveFile.txt");
+            EliminarArchivo("/ArchivosMovidos/newMoveFile.txt");
         }
 
         try

@@ -18,9 +18,8 @@ public class XML_Save_Load_Script : MonoBehaviour
     private int numSaved;
     void Start()
     {
-        // The path is built with backslashes, unlike the Path.Combine used elsewhere.
-        savePath = Application.persistentDataPath + "\\SaveGame";
-        saveGamePath = savePath + "\\SaveInfo.xml";
+        savePath = Application.persistentDataPath + "/SaveGame";
+        saveGamePath = savePath + "/SaveInfo.xml";
 
         character = GetComponent<Bounciess_Character>();
     }

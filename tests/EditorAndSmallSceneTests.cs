@@ -57,4 +57,18 @@ public class EditorAndSmallSceneTests : GameTest
         Assert.Equal("(0.00, 0.50, 0.00)", body.transform.position.ToString());
         Assert.Equal("(0.00, 0.00, 0.00)", body.velocity.ToString());
     }
+
+    [Fact]
+    public void FileDemoCopiesAndMovesItsFileReplacingAnEarlierRun()
+    {
+        string copy = Path.Combine(Application.dataPath, "Copias", "newFilel.txt");
+        string moved = Path.Combine(Application.dataPath, "ArchivosMovidos", "newMoveFile.txt");
+        Open("FileScene");
+        File.WriteAllText(copy, "old");
+        File.WriteAllText(moved, "old");
+        Open("FileScene");
+        Assert.Equal(new[] { "¡Hola, Mundo!" }, File.ReadAllLines(copy));
+        Assert.Equal(new[] { "¡Hola, Mundo!" }, File.ReadAllLines(moved));
+        Assert.False(File.Exists(Path.Combine(Application.dataPath, "newFile.txt")));
+    }
 }

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -134,6 +135,7 @@ public class LevelPlayTests : GameTest
         Host.Touch(Ball, GameObject.Find("Floor"));
         Run(1);
         Assert.Equal("GameOver", SceneManager.GetActiveScene().name);
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveGame", "SaveInfo.xml")));
     }
 
     [Fact]
@@ -151,5 +153,6 @@ public class LevelPlayTests : GameTest
         Assert.Contains("¡Has ganado!", Log);
         Run(1);
         Assert.Equal("GameOver", SceneManager.GetActiveScene().name);
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveGame", "SaveInfo.xml")));
     }
 }

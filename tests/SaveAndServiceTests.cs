@@ -9,6 +9,37 @@ public class SaveAndServiceTests : GameTest
     GameObject Ball => GameObject.Find("Ball");
 
     [Fact]
+    public void XmlKeepsTheBestScoreAndTheWaitingBallShowsIt()
+    {
+        Open("GameScene1");
+        GameObject.Find("BestCount").GetComponent<TMPro.TextMeshProUGUI>().text = "-";
+        Run(1);
+        Assert.Equal("-", Label("BestCount"));
+        Run(1, KeyCode.Space);
+        Host.Touch(Ball, GameObject.FindGameObjectsWithTag("Block")[1]);
+        string score = Label("Score");
+        LoseAllLives();
+        string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "SaveGame", "SaveInfo.xml"));
+        Assert.Contains($"<Count>{score}</Count>", saved);
+        Assert.Contains("<Time>0.02</Time>", saved);
+
+        Open("GameScene1");
+        Assert.Equal(score, Label("BestCount"));
+        Assert.Equal("0.02", Label("BestTime"));
+        LoseAllLives();
+        Assert.Equal(saved, File.ReadAllText(Path.Combine(Application.persistentDataPath, "SaveGame", "SaveInfo.xml")));
+    }
+
+    void LoseAllLives()
+    {
+        for (int life = 0; life < 3; life++)
+        {
+            Host.Touch(Ball, GameObject.Find("Floor"));
+            Run(1);
+        }
+    }
+
+    [Fact]
     public void JsonSavesAScoreAtLeastTheLoadedOneAndShowsIt()
     {
         Open("GameScene1");
