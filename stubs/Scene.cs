@@ -212,7 +212,7 @@ namespace UnityEngine
             }
             catch (System.Exception e)
             {
-                Debug.LogError(e.GetType().Name + ": " + e.Message);
+                Debug.LogError(e.GetType().Name + " in " + component.GetType().Name + "." + message + ": " + e.Message);
             }
         }
     }
