@@ -54,13 +54,14 @@ public class Json_Save_Load : MonoBehaviour
              Directory.CreateDirectory(Path.GetDirectoryName(savePath));
         }
         SaveData saveData = new SaveData();
-        // Only a score that is at least the loaded value (numLoad) is written. numLoad starts at 0
-        // unless LoadInfo has run, so before that any score overwrites the file.
+        // Only a score that is at least the loaded or last saved value (numLoad) is written. numLoad
+        // starts at 0 unless LoadInfo has run, so before that any score overwrites the file.
         if( numLoad <= bouncer.GetBallCount()) 
         { 
             saveData.ballCount = bouncer.GetBallCount();
             string json = JsonUtility.ToJson(saveData);
             File.WriteAllText(savePath, json);
+            numLoad = saveData.ballCount;
             Debug.Log("Información guardada.");
         }
         Debug.Log(numLoad.ToString()+ " Hola");

@@ -54,9 +54,11 @@ public class SaveAndServiceTests : GameTest
         Assert.Equal("{\"ballCount\":4}", File.ReadAllText(path));
         json.LoadInfo();
         Assert.Equal("4", Label("JsonCount"));
-        Ball.GetComponent<Bounciess_Character>().SetBallCount(2);
+        Ball.GetComponent<Bounciess_Character>().SetBallCount(6);
         json.SaveInfo();
-        Assert.Equal("{\"ballCount\":4}", File.ReadAllText(path));
+        Ball.GetComponent<Bounciess_Character>().SetBallCount(5);
+        json.SaveInfo();
+        Assert.Equal("{\"ballCount\":6}", File.ReadAllText(path));
     }
 
     [Fact]
