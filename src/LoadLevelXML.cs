@@ -46,7 +46,7 @@ public class LoadLevelXML : MonoBehaviour
         saveFilePath = Path.Combine(Application.persistentDataPath, FileSaveLvl);
 
         // On the first run the level as built in the scene is written out; on later runs the saved
-        // bricks are instantiated from the file.
+        // bricks are instantiated from the file in place of those built into the scene.
         if (File.Exists(saveFilePath))
         {
             LoadLevel();
@@ -56,8 +56,8 @@ public class LoadLevelXML : MonoBehaviour
             SaveLevel();
         }
 
-        // Runs after loading, so the list holds what is in the scene, including objects placed in
-        // the scene and those just loaded.
+        // Runs after loading, so the list holds the bricks now in the scene: those just loaded, or
+        // on a first run those built into the scene.
         FillBrickInfoList();
     }
 
@@ -110,6 +110,14 @@ public class LoadLevelXML : MonoBehaviour
         // Without a resolver, external entities and DTDs named in the file are not fetched.
         xmlDoc.XmlResolver = null;
         xmlDoc.Load(saveFilePath);
+
+        // Destroy waits for the end of the frame, so the scene's bricks are also deactivated to keep
+        // them out of this frame's lists and block count.
+        foreach (GameObject brick in GameObject.FindGameObjectsWithTag("Block"))
+        {
+            brick.SetActive(false);
+            Destroy(brick);
+        }
 
         XmlNodeList brickNodes = xmlDoc.SelectNodes("/nivel/ladrillo");
         foreach (XmlNode brickNode in brickNodes)

@@ -23,6 +23,11 @@ public class LevelFileTests : GameTest
             Host.Touch(GameObject.Find("Ball"), brick);
         }
         Assert.False(brick.activeSelf);
+
+        Open("GameScene1");
+        Open("GameScene1");
+        Assert.Equal(5, GameObject.FindGameObjectsWithTag("Block").Length);
+        Assert.Equal(5, GameObject.Find("GameManager").GetComponent<GameManager>().numberOfBlocks);
     }
 
     [Fact]
