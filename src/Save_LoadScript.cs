@@ -3,7 +3,7 @@ using System.IO;
 using TMPro;
 
 /// <summary>
-/// Plain-text save of the ball count into the data folder's SaveGame folder.
+/// Plain-text save of the ball count into the persistent data folder's SaveGame folder.
 /// </summary>
 public class Save_LoadScript : MonoBehaviour
 {
@@ -18,7 +18,7 @@ public class Save_LoadScript : MonoBehaviour
     {
         charac = GetComponent<Bounciess_Character>();
         
-        savePath = Application.dataPath + "/SaveGame";
+        savePath = Application.persistentDataPath + "/SaveGame";
         // CreateDirectory does nothing when the folder already exists, so this runs safely on
         // every start.
         Directory.CreateDirectory(savePath);

@@ -68,7 +68,7 @@ public class SaveAndServiceTests : GameTest
         Ball.GetComponent<Bounciess_Character>().SetBallCount(7);
         Save_LoadScript text = Ball.GetComponent<Save_LoadScript>();
         text.SaveFile();
-        Assert.Equal("7", File.ReadAllText(Path.Combine(Application.dataPath, "SaveGame", "SaveInfo.data")));
+        Assert.Equal("7", File.ReadAllText(Path.Combine(Application.persistentDataPath, "SaveGame", "SaveInfo.data")));
         text.LoadFile();
         Assert.Equal("7", Label("DataCount"));
     }
@@ -77,7 +77,7 @@ public class SaveAndServiceTests : GameTest
     public void PlainTextThatIsNoNumberLeavesTheLabelAndWarns()
     {
         Open("GameScene1");
-        File.WriteAllText(Path.Combine(Application.dataPath, "SaveGame", "SaveInfo.data"), "siete");
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "SaveGame", "SaveInfo.data"), "siete");
         Ball.GetComponent<Save_LoadScript>().LoadFile();
         Assert.Equal("0", Label("DataCount"));
         Assert.Contains("Warning: No se pudo cargar", Log);
