@@ -51,7 +51,7 @@ public class GestionArchivosGarsaroSelrifen : MonoBehaviour
         }
         catch (IOException ioEx)
         {
-            Console.WriteLine(ioEx.Message);
+            Debug.Log(ioEx.Message);
         }
     }
 
