@@ -8,12 +8,12 @@ public class CubeMovementScript : MonoBehaviour
     private Rigidbody rb;
     private Vector3 initialPosition;
     public float movementForce = 1000f;
-    private float posicionInicial = 0.5f;
+    private float initialHeight = 0.5f;
 
     void Start()
     {
         rb = GetComponent<Rigidbody>();
-        initialPosition = new Vector3(0f, posicionInicial, 0f);
+        initialPosition = new Vector3(0f, initialHeight, 0f);
     }
 
     void Update()

@@ -12,7 +12,7 @@ public class GestionArchivosGarsaroSelrifen : MonoBehaviour
     void Start()
     {
         CreacionDeArchivos();
-        CopiarArchvios();
+        CopiarArchivos();
         MoverArchivo();
     }
 
@@ -30,7 +30,7 @@ public class GestionArchivosGarsaroSelrifen : MonoBehaviour
         Debug.Log("Archivo creado con éxito en: " + filePath);
     }
 
-    void CopiarArchvios()
+    void CopiarArchivos()
     {
         string sourceFilePath = Application.dataPath + "/newFile.txt";
         string copyDirectoryPath = Application.dataPath + "/Copias";

@@ -6,9 +6,9 @@ public class SceneScript : MonoBehaviour
     /// <summary>
     /// The name must match a scene included in the build settings.
     /// </summary>
-    public void ChangeScene(string ChangeSc)
+    public void ChangeScene(string sceneName)
     {
-        SceneManager.LoadScene(ChangeSc);
+        SceneManager.LoadScene(sceneName);
     }
 
     public void ExitGame()
