@@ -33,7 +33,7 @@ public class SpawningBlocks : MonoBehaviour
         // Compara si ha pasado el tiempo deseado
         if (timerCount > timeFrequence)
         {
-            GameObject newBlock = Instantiate(spawningBlock, spawnPosition, Quaternion.identity, spawningBlockParent.transform);
+            Instantiate(spawningBlock, spawnPosition, Quaternion.identity, spawningBlockParent.transform);
 
             // Restaura el contador de tiempo
             timerCount = 0;

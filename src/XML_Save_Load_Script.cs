@@ -63,24 +63,20 @@ public class XML_Save_Load_Script : MonoBehaviour
         {
             doc.Load(saveGamePath);
         }
-        foreach (XmlNode trusco in doc.ChildNodes)
+        foreach (XmlNode scoreNode in doc.ChildNodes)
         {
-            int num = 0;
-            float time = 0;
-            foreach (XmlNode child in trusco.ChildNodes)
+            foreach (XmlNode child in scoreNode.ChildNodes)
             {
                 if(child.Name == "Count")
                 {
                     // Remembers the stored best so that WriteXML can compare against it.
                     numSaved = int.Parse(child.InnerText);
-                    num = int.Parse(child.InnerText);
-                    infoText.text = num.ToString();
+                    infoText.text = numSaved.ToString();
                 }
 
                 if(child.Name == "Time")
                 {
-                    time = float.Parse(child.InnerText);
-                    infoText2.text = time.ToString("F2");
+                    infoText2.text = float.Parse(child.InnerText).ToString("F2");
                 }
                 
             }
